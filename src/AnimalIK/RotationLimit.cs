@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace AnimalIK
+{
+    public class RotationLimit : MonoBehaviour
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace GALMEZA.Plugins.Advertise.Appodeal
+{
+    public interface IAdListener
+    {
+    }
+}

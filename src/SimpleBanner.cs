@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class SimpleBanner
+{
+    public GameObject banner = new GameObject("SimpleBanner");
+
+    public SimpleBanner()
+    {
+        banner.SetActive(false);
+    }
+}
