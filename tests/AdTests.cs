@@ -210,10 +210,12 @@ public class CheckFileTests
         foreach (var folder in new[] { "/sdcard", "/storage/emulated" })
             using (new Marker("/" + folder.Split('/')[1], folder))
             {
+                var marker = Path.Combine(folder, "ads_" + CheckFile.CheckFile.ExtraAdsFileName);
                 Assert.True(CheckFile.CheckFile.AdsFileExist);
-                File.Delete(Path.Combine(folder, "ads_" + CheckFile.CheckFile.ExtraAdsFileName));
-                Assert.True(CheckFile.CheckFile.AdsFileExist);
+                File.Delete(marker);
                 Marker.ResetCache();
+                Assert.False(CheckFile.CheckFile.AdsFileExist);
+                File.WriteAllText(marker, "");
                 Assert.False(CheckFile.CheckFile.AdsFileExist);
             }
     }

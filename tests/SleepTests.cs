@@ -36,7 +36,9 @@ public class SleepTests : SceneTest
         Assert.Equal("SleepIcon", _bed.icon.name);
 
         PickupTrigger.instance.Interact();
-        Engine.Run(1f);
+        Engine.Run(0.875f);
+        Assert.Equal(Color.clear, InterfaceController.Instance.overlay);
+        Engine.Run(0.125f);
         Assert.Equal(Color.black, InterfaceController.Instance.overlay);
         Assert.Equal(1600f, SunController.Instance.CurrentDayTime);
 
