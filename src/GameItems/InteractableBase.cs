@@ -17,8 +17,7 @@ namespace GameItems
         //the icon's art is a blank placeholder named by its path
         public void SpawnIcon()
         {
-            if (icon == null)
-                icon = new GameObject(path);
+            icon = new GameObject(path);
         }
 
         public void DespawnIcon()

@@ -37,8 +37,9 @@ namespace AppodealAds.Unity.Android
 
         public bool isLoaded(int adTypes)
         {
-            Debug.Log("[Appodeal] isLoaded " + adTypes + ": " + ((_loaded & adTypes) != 0));
-            return (_loaded & adTypes) != 0;
+            bool loaded = (_loaded & adTypes) != 0;
+            Debug.Log("[Appodeal] isLoaded " + adTypes + ": " + loaded);
+            return loaded;
         }
 
         // Shows the first loaded ad of the types asked for.
