@@ -7,9 +7,14 @@ public class EventAggregator
 {
     public EventAggregator(SignalBus signalBus)
     {
-        signalBus.Subscribe<CraftSignal>(signal => signalBus.Fire(new EventAggregatorSignal { Name = signal.Name }));
-        signalBus.Subscribe<PlayerSignal>(signal => signalBus.Fire(new EventAggregatorSignal { Name = signal.Name }));
-        signalBus.Subscribe<InventorySignal>(signal => signalBus.Fire(new EventAggregatorSignal { Name = signal.Name }));
-        signalBus.Subscribe<AttackSignal>(signal => signalBus.Fire(new EventAggregatorSignal { Name = signal.Name }));
+        void PassOn(string name)
+        {
+            signalBus.Fire(new EventAggregatorSignal { Name = name });
+        }
+
+        signalBus.Subscribe<CraftSignal>(signal => PassOn(signal.Name));
+        signalBus.Subscribe<PlayerSignal>(signal => PassOn(signal.Name));
+        signalBus.Subscribe<InventorySignal>(signal => PassOn(signal.Name));
+        signalBus.Subscribe<AttackSignal>(signal => PassOn(signal.Name));
     }
 }
