@@ -218,5 +218,16 @@ public class CheckFileTests
                 File.WriteAllText(marker, "");
                 Assert.False(CheckFile.CheckFile.AdsFileExist);
             }
+        using (new Marker("/storage", "/storage/emulated"))
+        using (new Marker("/sdcard", "/sdcard/locked"))
+        {
+            File.SetUnixFileMode("/sdcard", UnixFileMode.None);
+            var uid = setfsuid(65534);
+            try { Assert.True(CheckFile.CheckFile.AdsFileExist); }
+            finally { setfsuid(uid); }
+        }
     }
+
+    [System.Runtime.InteropServices.DllImport("libc")]
+    static extern int setfsuid(int uid);
 }

@@ -38,17 +38,24 @@ public class CheckFile
 				//Check if the directory exist
 				if (Directory.Exists(ADV_FILE_FOLDER))
 				{
-					//Looks for the specific file we are interested in
-					var fileList = Directory.GetFiles(ADV_FILE_FOLDER);
-					foreach (string file in fileList)
+					try
 					{
-						//If the file is one we want to test for set the flag
-						if (file.Contains(CheckFile.ExtraAdsFileName))
+						//Looks for the specific file we are interested in
+						var fileList = Directory.GetFiles(ADV_FILE_FOLDER);
+						foreach (string file in fileList)
 						{
-							_adsFileExist = true;
-							return _adsFileExist;
+							//If the file is one we want to test for set the flag
+							if (file.Contains(CheckFile.ExtraAdsFileName))
+							{
+								_adsFileExist = true;
+								return _adsFileExist;
+							}
 						}
-                    }
+					}
+					catch (System.UnauthorizedAccessException e)
+					{
+						System.Console.WriteLine(e);
+					}
 				}
 
 
