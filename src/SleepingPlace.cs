@@ -21,8 +21,7 @@ public class SleepingPlace : InteractableBase
     {
         get
         {
-            IconPath path = IconPath.SleepIcon;
-            return path.ToString();
+            return IconPath.SleepIcon.ToString();
         }
     }
     public override bool canInteract
